@@ -194,7 +194,7 @@ namespace DPSApp2
         public bool DPSGetStereoWidenEnabled()
         {
             bool result = false;
-            if (DPSApp2.Properties.Settings.Default.OutputType == DPSApp2.Properties.Settings.OutputTypes.kOutputTypeHeadphones)
+            if (DPSApp2.Properties.Settings.Default.OutputType == (int)DPSApp2.Properties.Settings.OutputTypes.Headphones)
             {
                 result = (1 == DPSGetHeadphonesEnabled()) ? true : false;
             }
@@ -207,7 +207,7 @@ namespace DPSApp2
 
         public void DPSSetStereoWidenEnabled(bool enabled)
         {
-            if (DPSApp2.Properties.Settings.Default.OutputType == DPSApp2.Properties.Settings.OutputTypes.kOutputTypeHeadphones)
+            if (DPSApp2.Properties.Settings.Default.OutputType == (int)DPSApp2.Properties.Settings.OutputTypes.Headphones)
             {
                 DPSDriverLib_DPSSetStereoWidenEnabled(0);
                 DPSSetHeadphonesEnabled(enabled ? 1 : 0);
@@ -223,7 +223,7 @@ namespace DPSApp2
         public float DPSGetStereoWidenGain()
         {
             float result;
-            if (DPSApp2.Properties.Settings.Default.OutputType == DPSApp2.Properties.Settings.OutputTypes.kOutputTypeHeadphones)
+            if (DPSApp2.Properties.Settings.Default.OutputType == (int)DPSApp2.Properties.Settings.OutputTypes.Headphones)
             {
                 result = DPSGetHeadphonesMode();
             }
@@ -236,7 +236,7 @@ namespace DPSApp2
 
         public void DPSSetStereoWidenGain(float gain)
         {
-            if (DPSApp2.Properties.Settings.Default.OutputType == DPSApp2.Properties.Settings.OutputTypes.kOutputTypeHeadphones)
+            if (DPSApp2.Properties.Settings.Default.OutputType == (int)DPSApp2.Properties.Settings.OutputTypes.Headphones)
             {
                 DPSSetHeadphonesMode((int)gain);
             }

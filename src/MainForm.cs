@@ -29,6 +29,16 @@ namespace DPSApp2
 
         #endregion
 
+        /// <summary>
+        /// The stored OutputType values, in the numbers of Settings.OutputTypes.
+        /// </summary>
+        public enum kDeviceType
+        {
+            kHeadphones = 0,
+            kInternal = 1,
+            kExternal = 2
+        }
+
         #region Notify Icon Balloon Tags
 
         /// <summary>

@@ -194,7 +194,7 @@ namespace DPSApp2
 				imageName += ".png";
 			}
 
-            return fSkinPath + imageName;
+            return (fSkinPath + imageName).Replace('\\', Path.DirectorySeparatorChar);
 		}
 
 		/// <summary>
