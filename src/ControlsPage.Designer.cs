@@ -372,7 +372,7 @@ namespace DPSApp2
             this.fBButton.Size = new System.Drawing.Size(168, 168);
             this.fBButton.TabIndex = 3;
             this.fBButton.UseVisualStyleBackColor = false;
-            this.fBButton.CheckStateChanged += new System.EventHandler(this.OnDpsSwitched);
+            this.fBButton.CheckedChanged += new System.EventHandler(this.OnDpsSwitched);
             // 
             // customRadioButton1
             // 

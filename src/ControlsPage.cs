@@ -224,7 +224,7 @@ namespace DPSApp2
             }
             // Runtime types tell the sender apart: fDpsOnRadio is a CustomRadioButton and fBButton
             // is an ImageCheckbox. The radio branch only sets fBButton.Checked. That raises
-            // CheckStateChanged and re-enters through the second branch, which updates the driver
+            // CheckedChanged and re-enters through the second branch, which updates the driver
             // and the setting.
             if (sender.GetType() == this.fDpsOnRadio.GetType())
             {
@@ -312,6 +312,9 @@ namespace DPSApp2
             {
                 Properties.Settings.Default.OutputType = (int)Properties.Settings.OutputTypes.External;
             }
+            // As in OnLoad, the Hear group is shown only for headphones.
+            this.fHearGroup.Visible = this.fHeadphoneRadio.Checked;
+            this.fHearLabel.Visible = this.fHeadphoneRadio.Checked;
             DPSStatsD.OutputSwitched((Properties.Settings.OutputTypes)Properties.Settings.Default.OutputType);
             // Switching output raises CheckedChanged on both the radio losing the check and the
             // one gaining it. Only the one gaining it raises OutputChanged.

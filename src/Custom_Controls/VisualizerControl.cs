@@ -131,11 +131,11 @@ namespace DPSApp2.Custom_Controls
                 // Leaves fNumBars + 3 gaps, two at each side; width 200, 40 bars, gap 1 gives (200
                 // - 43) / 40 = 3.925 px.
                 fBarWidth = (Width - (fBarSpace * (fNumBars + 3f))) / fNumBars;
-                // The timer fires off the UI thread, so the repaint goes through Invoke, which
-                // waits for the UI thread.
+                // The timer fires off the UI thread, so the repaint goes through BeginInvoke,
+                // which does not hold the pool thread while the UI thread is busy.
                 if (InvokeRequired)
                 {
-                    Invoke(new MethodInvoker(() => { Refresh(); }));
+                    BeginInvoke(new MethodInvoker(() => { Refresh(); }));
                 }
                 else
                 {
