@@ -116,7 +116,14 @@ namespace DPSApp2.Tests
         {
             if (fMain != null)
             {
-                Do(() => { fMain.Close(); Application.DoEvents(); });
+                Do(() =>
+                {
+                    NotifyIcon trayIcon = Field<NotifyIcon>(fMain, "fDpsNotifyIcon");
+                    fMain.Close();
+                    // Mono keeps the tray window after the icon's Dispose; left so, its finalizer
+                    // would run at the domain's unload, without a display, and stop the runner.
+                    trayIcon.Visible = false;
+                });
                 fWork.CompleteAdding();
                 StopLicenceServer();
             }
