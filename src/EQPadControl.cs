@@ -128,9 +128,10 @@ namespace DPSApp2
     {
       float totalSteps = (fGainMax - fGainMin);
 
-      // Maps gain index to Y with the top at max gain. Example with Height 94: index 24 gives 94 -
-      // 94*20/40 = 47.
-      return (Height - Height * (gIdx - fGainMin) / totalSteps);
+      // Maps gain index to the middle of its step, with the top at max gain, so that the truncation
+      // in GetCurrentGainIndex gives the index back. Example with Height 94: index 24 gives 94 -
+      // 94*20.5/40 ≈ 45.8.
+      return (Height - Height * (gIdx - fGainMin + 0.5f) / totalSteps);
     }
 
     private Int32 GetCurrentGainIndex()
@@ -144,9 +145,9 @@ namespace DPSApp2
 
     private float PositionForFcIdx(Int32 fIdx)
     {
-      // The half-step offset centres each index in its slot, so truncation in GetCurrentFcIndex
-      // returns the same index. Example low band, Width 94: index 15 gives (15-15.5)*94/29 ≈ -1.6.
-      float minPosInSteps = (HiBand ? fFcHiMin : fFcLoMin) + 0.5f;
+      // GetCurrentFcIndex adds half a step to this position, so its truncation returns the same
+      // index. Example low band, Width 94: index 15 gives 15*94/29 ≈ 48.6.
+      float minPosInSteps = (HiBand ? fFcHiMin : fFcLoMin);
 
       float totalSteps = HiBand ? (fFcHiMax - fFcHiMin) : (fFcLoMax - fFcLoMin);
 

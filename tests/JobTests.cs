@@ -38,6 +38,8 @@ namespace DPSApp2.Tests
         {
             ToolStripMenuItem item = combo.MenuItems.Cast<ToolStripMenuItem>().First(i => i.Text == text);
             App.Call(combo, "MenuItemMouseUp", item, new MouseEventArgs(MouseButtons.Left, 1, x, 0, 0));
+            // The list was never shown, so its closing is raised here.
+            App.Call(combo, "OnMenuClosed", null, null);
         }
 
         internal static void Drag(Control control, Point from, Point to)
