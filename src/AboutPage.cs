@@ -93,7 +93,7 @@ namespace DPSApp2
             // With no URL in the skin, the click does nothing.
             if (urlString != null && urlString.Length > 0)
             {
-                Process.Start(urlString);
+                DesignUtils.OpenUrl(urlString);
             }
         }
 
@@ -102,7 +102,7 @@ namespace DPSApp2
             string urlString = SkinManager.Instance.SkinFonts.TwitterUrl;
             if (urlString != null && urlString.Length > 0)
             {
-                Process.Start(urlString);
+                DesignUtils.OpenUrl(urlString);
             }
         }
 
@@ -111,7 +111,7 @@ namespace DPSApp2
             string urlString = SkinManager.Instance.SkinFonts.YouTubeUrl;
             if (urlString != null && urlString.Length > 0)
             {
-                Process.Start(urlString);
+                DesignUtils.OpenUrl(urlString);
             }
         }
 
@@ -124,7 +124,7 @@ namespace DPSApp2
             {
                  urlString = @"http://lorsarenacoustics.example/";
             }
-            Process.Start(urlString);
+            DesignUtils.OpenUrl(urlString);
         }
 
         private void OnMouseEnter(object sender, EventArgs e)

@@ -223,7 +223,7 @@ namespace DPSApp2
 
         private void OnManageAcctClicked(object sender, EventArgs e)
         {
-            Process.Start("http://www.vendor.example/");
+            DesignUtils.OpenUrl("http://www.vendor.example/");
         }
 
 
@@ -239,13 +239,13 @@ namespace DPSApp2
 
         private void OnLearnMoreClicked(object sender, EventArgs e)
         {
-            Process.Start("https://www.audiolabs.example");
+            DesignUtils.OpenUrl("https://www.audiolabs.example");
         }
 
 
         private void OnContactUsClicked(object sender, EventArgs e)
         {
-            Process.Start("http://www.medical.example/contact-information-request/");
+            DesignUtils.OpenUrl("http://www.medical.example/contact-information-request/");
         }
 
 
@@ -401,17 +401,17 @@ namespace DPSApp2
         {
             if (AppIsActivated)
             {
-                Process.Start("https://www.vendor.example/account/");
+                DesignUtils.OpenUrl("https://www.vendor.example/account/");
             }
             else if (BetaTrialMgr.IsBetaApp)
             {
                 // Buy the full app.
-                Process.Start("https://staging.vendor.example/shop/dps-subscription/");
+                DesignUtils.OpenUrl("https://staging.vendor.example/shop/dps-subscription/");
             }
             else
             {
                 // Buy the full app.
-                Process.Start("https://www.vendor.example/shop/dps-subscription");
+                DesignUtils.OpenUrl("https://www.vendor.example/shop/dps-subscription");
             }
         }
 

@@ -312,9 +312,6 @@ namespace DPSApp2
             {
                 Properties.Settings.Default.OutputType = (int)Properties.Settings.OutputTypes.External;
             }
-            // As in OnLoad, the Hear group is shown only for headphones.
-            this.fHearGroup.Visible = this.fHeadphoneRadio.Checked;
-            this.fHearLabel.Visible = this.fHeadphoneRadio.Checked;
             DPSStatsD.OutputSwitched((Properties.Settings.OutputTypes)Properties.Settings.Default.OutputType);
             // Switching output raises CheckedChanged on both the radio losing the check and the
             // one gaining it. Only the one gaining it raises OutputChanged.

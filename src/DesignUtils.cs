@@ -1,5 +1,6 @@
 using System.Windows.Forms;
 using System.ComponentModel;
+using System.Diagnostics;
 
 namespace DPSApp2
 {
@@ -41,6 +42,22 @@ namespace DPSApp2
                 }
             }
             return result;
+        }
+
+        /// <summary>
+        /// Opens a URL in the default browser; where the shell can't open it (Mono on Linux),
+        /// through xdg-open.
+        /// </summary>
+        public static void OpenUrl(string url)
+        {
+            try
+            {
+                Process.Start(url);
+            }
+            catch (Win32Exception)
+            {
+                Process.Start("xdg-open", url);
+            }
         }
 
         public DesignUtils()

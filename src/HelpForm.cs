@@ -33,7 +33,7 @@ namespace DPSApp2
             Uri link;
             if (Uri.TryCreate(fHelpBrowser.StatusText.ToString(), UriKind.Absolute, out link)
                 && (link.Scheme == Uri.UriSchemeHttp || link.Scheme == Uri.UriSchemeHttps || link.Scheme == Uri.UriSchemeMailto))
-                Process.Start(link.AbsoluteUri);
+                DesignUtils.OpenUrl(link.AbsoluteUri);
         }
     }
 }

@@ -131,7 +131,7 @@ namespace DPSApp2
         /// </summary>
         private void OnRegisterClicked(object sender, EventArgs e)
         {
-            System.Diagnostics.Process.Start("https://my.account-portal.example/register");
+            DesignUtils.OpenUrl("https://my.account-portal.example/register");
         }
 
         protected override void Dispose(bool disposing)

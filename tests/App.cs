@@ -148,7 +148,7 @@ namespace DPSApp2.Tests
             int port = FreePort();
             fLicenceServer = Process.Start(new ProcessStartInfo("python3",
                 "\"" + Path.Combine(dir, "stubs", "licence_server.py") + "\" " + port) { UseShellExecute = false });
-            Settings.Default.AuthServer = "http://127.0.0.1:" + port + "/";
+            Settings.Default["AuthServer"] = "http://127.0.0.1:" + port + "/";
             PumpUntil(() =>
             {
                 try { new TcpClient("127.0.0.1", port).Close(); return true; }

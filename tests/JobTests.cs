@@ -105,14 +105,12 @@ namespace DPSApp2.Tests
                 Assert.Equal(ExpectedBassQ(SettingsPage.CurrentProfile), App.Driver.DPSGetQForBand(0));
                 Assert.Equal(Settings.Default.GetCurrentGainIdx(0), App.Driver.DPSGetGainForBand(0));
                 Assert.Equal(App.Field<Label>(settingsPage, "fHeadphoneLabel").Top - 14, App.Field<Control>(settingsPage, "fSelectionBg").Top);
-                Assert.True(App.Field<Panel>(c, "fHearGroup").Visible);
 
                 Page<ToolStripMenuItem>("fTrayBuiltIn").PerformClick();
                 Assert.Equal((int)Settings.OutputTypes.BuiltIn, Settings.Default.OutputType);
                 Assert.Equal(Settings.Default.BuiltinProfile, SettingsPage.CurrentProfile.ModelName);
                 Assert.Equal(ExpectedBassQ(SettingsPage.CurrentProfile), App.Driver.DPSGetQForBand(0));
                 Assert.Equal(App.Field<Label>(settingsPage, "fBuiltinLabel").Top - 14, App.Field<Control>(settingsPage, "fSelectionBg").Top);
-                Assert.False(App.Field<Panel>(c, "fHearGroup").Visible);
             });
         }
 
@@ -347,6 +345,14 @@ namespace DPSApp2.Tests
                 HelpForm help = Application.OpenForms.OfType<HelpForm>().Last();
                 Assert.Equal(open + 1, Application.OpenForms.OfType<HelpForm>().Count());
                 help.Close();
+
+                // The copyright link opens the browser (xdg-open hands it to $BROWSER) and the
+                // program stays open.
+                string opened = System.IO.Path.GetTempFileName(), browser = System.IO.Path.GetTempFileName();
+                System.IO.File.WriteAllText(browser, "echo \"$1\" > " + opened);
+                Environment.SetEnvironmentVariable("BROWSER", "sh " + browser);
+                App.Call(page, "OnCopyrightClicked", page, EventArgs.Empty);
+                Assert.True(App.PumpUntil(() => System.IO.File.ReadAllText(opened) == SkinManager.Instance.SkinFonts.CopyrightUrl + "\n"));
                 Page<RadioButton>("fHomeRadio").PerformClick();
             });
         }

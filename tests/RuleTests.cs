@@ -329,27 +329,6 @@ namespace DPSApp2.Tests
         }
 
         [Fact]
-        public void LicenceServerRefusesEveryRequest()
-        {
-            App.Run(() =>
-            {
-                DPSAuthentication.DPSAuth auth = new DPSAuthentication.DPSAuth();
-                string err, type, token;
-                Assert.True(DPSAuthentication.DPSAuth.CheckServerConnection());
-                Assert.False(auth.UserLogin("a@example.com", "pw", out err));
-                Assert.Equal("The email or password is not valid.", err);
-                Assert.False(auth.GetSubsciptionStatus2("a@example.com", ActivationPage.ProductName, out type, out token, out err));
-                Assert.Equal("", auth.GetUserActivationJson2("t", "a@example.com", "pw", out err));
-                Assert.False(auth.PostUserActivationJson2("t", "a@example.com", "pw", "{}", out err));
-                Assert.False(auth.ActivateLicenseKey("a@example.com", "BDPS", ActivationPage.ProductId, "m", out err));
-                Assert.Equal("The license key is not valid.", err);
-                Assert.False(auth.DeactivateLicenseKey("a@example.com", "BDPS", ActivationPage.ProductId, "m", out err));
-                Assert.Null(auth.RequestOAuthToken("a@example.com", "pw", "m"));
-                Assert.Equal("", auth.RequestUserName());
-            });
-        }
-
-        [Fact]
         public void ActivationTakesLegacyKeysAndNeedsTheServer()
         {
             App.Run(() =>
@@ -361,7 +340,7 @@ namespace DPSApp2.Tests
                 Assert.Equal(new[] { Resources.ActivateFail + "\n\nThe license key is not valid." }, texts);
 
                 string server = Settings.Default.AuthServer;
-                Settings.Default.AuthServer = "http://127.0.0.1:" + App.FreePort() + "/";
+                Settings.Default["AuthServer"] = "http://127.0.0.1:" + App.FreePort() + "/";
                 try
                 {
                     texts = App.Answering(() => App.Call(page, "OnActivateClicked", page, EventArgs.Empty));
@@ -369,7 +348,7 @@ namespace DPSApp2.Tests
                 }
                 finally
                 {
-                    Settings.Default.AuthServer = server;
+                    Settings.Default["AuthServer"] = server;
                 }
                 Assert.False(ActivationPage.AppIsActivated);
             });

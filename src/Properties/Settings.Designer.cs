@@ -150,15 +150,12 @@ namespace DPSApp2.Properties {
             }
         }
         
-        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("https://dps-server.example/")]
         public string AuthServer {
             get {
                 return ((string)(this["AuthServer"]));
-            }
-            set {
-                this["AuthServer"] = value;
             }
         }
         
