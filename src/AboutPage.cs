@@ -49,7 +49,9 @@ namespace DPSApp2
             // Keeps the label's font family but forces 10 pt over the designer's 9 pt. OnLoad does
             // the same.
             Font labelFont = new Font(fAboutText.Font.FontFamily, 10);
+            Font oldFont = fAboutText.Font;
             fAboutText.Font = labelFont;
+            oldFont.Dispose();
 
             fAboutText.Text = SkinManager.Instance.SkinFonts.AboutPageText;
 
@@ -66,11 +68,11 @@ namespace DPSApp2
 
             fAboutText.Text = SkinManager.Instance.SkinFonts.AboutPageText;
 
-            // The staged check expects the page to be hosted in MainForm, so it runs in OnLoad,
-            // after the page has a parent form.
+            // The staged check needs the page to be hosted in MainForm, so it runs in OnLoad,
+            // after the page has a parent form; elsewhere the page is not staged.
             MainForm frmMain = this.FindForm() as MainForm;
             // Staged takes precedence over beta, so the version shows at most one suffix.
-            if(frmMain.IsStaging == true)
+            if(frmMain != null && frmMain.IsStaging == true)
             {
                 fVersionLabel.Text += "  *STAGED*";
             }

@@ -281,7 +281,7 @@ namespace DPSApp2
             {
                 Properties.Settings.Default.ContentType = (int)Properties.Settings.ContentTypes.Movies;
             }
-            this.fIsSettingOutput = false;
+            this.fIsSettingOutput = true;
             bool stereoWidenIsOn = Properties.Settings.Default.GetCurrentStereoWideOn();
             // Assigning fStereoOnRadio raises OnStereoSwitched only when its value changes, which
             // pushes the value to the driver and raises StereoChanged.

@@ -118,6 +118,8 @@ namespace DPSApp2
                 // StringFormat passed to MeasureString.
                 e.Graphics.DrawString(Text, this.Font,
                     textBrush, ((float)ClientSize.Width - size.Width) / 2, ((float)ClientSize.Height - size.Height) / 2);
+                textBrush.Dispose();
+                sf.Dispose();
             }
         }
 

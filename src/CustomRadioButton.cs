@@ -24,17 +24,15 @@ namespace DPSApp2
 
             base.OnCreateControl();
 
-            // If the skin fails here fTextBrush stays null, and DrawString in OnPaint will then
-            // throw.
+            // If the skin fails here the text brush takes the colour the control already has.
             try
             {
                 this.Font = SkinManager.Instance.SkinFonts.RadioFont;
                 this.BackColor = SkinManager.Instance.SkinFonts.RadioBgColor;
                 this.ForeColor = SkinManager.Instance.SkinFonts.RadioFgColor;
-
-                fTextBrush = new SolidBrush(this.ForeColor);
             }
             catch (Exception) { }
+            fTextBrush = new SolidBrush(this.ForeColor);
         }
 
         /// <summary>
@@ -42,10 +40,16 @@ namespace DPSApp2
         /// </summary>
         public void SetSkin()
         {
-            // The text brush is not rebuilt, so text keeps the colour captured in OnCreateControl.
             this.Font = SkinManager.Instance.SkinFonts.RadioFont;
             this.BackColor = SkinManager.Instance.SkinFonts.RadioBgColor;
             this.ForeColor = SkinManager.Instance.SkinFonts.RadioFgColor;
+
+            // A control not created yet gets its brush in OnCreateControl.
+            if (fTextBrush != null)
+            {
+                fTextBrush.Dispose();
+                fTextBrush = new SolidBrush(this.ForeColor);
+            }
         }
 
         protected override void OnLayout(LayoutEventArgs levent)
@@ -88,6 +92,7 @@ namespace DPSApp2
             SizeF size = e.Graphics.MeasureString(this.Text, this.Font, 200, sf);
             e.Graphics.DrawString(this.Text, this.Font,
                 fTextBrush, textRect, sf);
+            sf.Dispose();
         }
     }
 }

@@ -233,12 +233,14 @@ namespace DPSApp2
                     fDbConnection.Open();
                 }
                 string tokenCmdStr = string.Format("SELECT * FROM {0}", kAuthTableName);
-                SQLiteCommand tokenCmd = new SQLiteCommand(tokenCmdStr, fDbConnection);
-                SQLiteDataReader reader = tokenCmd.ExecuteReader();
-                if (reader.Read())
+                using (SQLiteCommand tokenCmd = new SQLiteCommand(tokenCmdStr, fDbConnection))
+                using (SQLiteDataReader reader = tokenCmd.ExecuteReader())
                 {
-                    result = (string)reader["authToken"];
-                    reader.Dispose();
+                    if (reader.Read())
+                    {
+                        result = (string)reader["authToken"];
+                        reader.Dispose();
+                    }
                 }
                 fDbConnection.Close();
             }

@@ -241,6 +241,10 @@ namespace DPSApp2
 
         SetInfoLocation();
         fInfo.Show();
+        // The bullet jumps to the press, so the band follows it even when the mouse never moves.
+        UpdateDpsEqSettings();
+        SaveSettings();
+        Refresh();
       }
     }
 
@@ -295,6 +299,10 @@ namespace DPSApp2
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                fInfo.Dispose();
             }
 
             base.Dispose(disposing);

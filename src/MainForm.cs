@@ -67,7 +67,7 @@ namespace DPSApp2
         #region WTS Session Notification
 
         [DllImport("WtsApi32.dll",     //WtsApi32.dll
-            EntryPoint = "WTSRegisterSessionNotification")]
+            EntryPoint = "WTSRegisterSessionNotification", SetLastError = true)]
         private static extern bool WTSRegisterSessionNotification
             (
                 IntPtr hWnd,
@@ -99,6 +99,8 @@ namespace DPSApp2
         /// </summary>
         private const int WTS_CONSOLE_CONNECT = 0x1;
         private const int WTS_CONSOLE_DISCONNECT = 0x2;
+        private const int WTS_REMOTE_CONNECT = 0x3;
+        private const int WTS_REMOTE_DISCONNECT = 0x4;
         /// <summary>
         /// Handled in WndProc because shutdown and logoff are not reported here through
         /// WM_QUERYENDSESSION or WM_CLOSE.
@@ -261,7 +263,7 @@ namespace DPSApp2
             {
                 // Registration failure ends construction with an exception built from the Win32
                 // error code.
-                Marshal.ThrowExceptionForHR(Marshal.GetLastWin32Error());
+                Marshal.ThrowExceptionForHR(Marshal.GetHRForLastWin32Error());
             }
         }
 
@@ -297,7 +299,7 @@ namespace DPSApp2
                 int param = m.WParam.ToInt32();
                 // On reconnect the drivers are set up again; volume adjustment is applied only
                 // when the output is not headphones and AdjustVolumeOnStartup is enabled.
-                if (param == WTS_CONSOLE_CONNECT) // the RDP session logged in
+                if (param == WTS_CONSOLE_CONNECT || param == WTS_REMOTE_CONNECT) // the RDP session logged in
                 {
                     bool bUsingHeadPhones = ((int)kDeviceType.kHeadphones == Settings.Default.OutputType) ? true : false;
                     DPSDriverManager.Instance.ConfigureDrivers(
@@ -305,15 +307,16 @@ namespace DPSApp2
                     // Reloads the settings page from the drivers that were just configured.
                     fSettingsPage.InitDpsSettings();
                 }
-                else if (param == WTS_CONSOLE_DISCONNECT) // we got disconnected from our RDP session
+                else if (param == WTS_CONSOLE_DISCONNECT || param == WTS_REMOTE_DISCONNECT) // we got disconnected from our RDP session
                 {
                     // Returns the system audio drivers to their prior state while this session is
                     // detached.
                     DPSDriverManager.Instance.RestoreDrivers();
                 }
             }
-            else if (m.Msg == WM_ENDSESSION)
+            else if (m.Msg == WM_ENDSESSION && m.WParam != IntPtr.Zero)
             {
+                // A zero WParam means the shutdown or logoff was cancelled, and the app goes on.
                 // Even Windows 7 is not giving us the WM_QUERYENDSESSION or WM_CLOSE messages, when the user shuts down or log off
                 DPSDriverManager.Instance.RestoreDrivers();
                 // Drivers are restored and destroyed before CleanupAppOnExit saves state. Dispose
@@ -395,9 +398,7 @@ namespace DPSApp2
 
               case UrlCommands.CustomUrlCommand.kUrlCmdAuth:
                     {
-                        // Console.WriteLine uses {0} placeholders, so the token argument is not
-                        // inserted into this text.
-                        Console.WriteLine("Auth token received: %@", fAuthToken);
+                        Console.WriteLine("Auth token received: {0}", fAuthToken);
                     } break;
 
                 case UrlCommands.CustomUrlCommand.kUrlCmdSysSettings:
@@ -406,7 +407,7 @@ namespace DPSApp2
                         var control = System.Environment.GetEnvironmentVariable("windir") + @"\system32\control.exe";
                         // Uses the windir environment variable to build the path to control.exe;
                         // the call fails if that variable is missing.
-                        Process.Start(control, "/name Microsoft.Sound");
+                        Process.Start(control, "/name Microsoft.Sound")?.Dispose();
                     }
                     break;
 

@@ -798,7 +798,7 @@ namespace DPSApp2
 
 		private void OnSysAudioSettings(object sender, EventArgs e)
 		{
-			Process.Start(Environment.GetEnvironmentVariable("windir") + "\\system32\\control.exe", "/name Microsoft.Sound");
+			Process.Start(Environment.GetEnvironmentVariable("windir") + "\\system32\\control.exe", "/name Microsoft.Sound")?.Dispose();
 		}
 
 		protected override void Dispose(bool disposing)

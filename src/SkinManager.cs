@@ -132,6 +132,8 @@ namespace DPSApp2
 				Properties.Settings.Default.SkinName = "";
 				DpsMessages.ShowErrorMsg(Properties.Resources.NoSkinsError);
 				Application.Exit();
+				// The message loop has not started yet, so only this ends the program.
+				Environment.Exit(1);
 			}
 			// The fonts file has no extension and must sit directly in the skin folder.
 			fSkinFonts = JsonConvert.DeserializeObject<SkinFontDefinition>(System.IO.File.ReadAllText(fSkinPath + "FontsAndColors"));
@@ -170,6 +172,9 @@ namespace DPSApp2
 			List<string> skins = new List<string>();
 
 			DirectoryInfo di = new DirectoryInfo(SkinsDir);
+			// A missing Skins folder holds no skins.
+			if (!di.Exists)
+				return skins;
 			foreach (DirectoryInfo subDi in di.GetDirectories())
             {
 				skins.Add(subDi.Name);

@@ -85,8 +85,14 @@ namespace DPSApp2
 		
 		public void SetSkin()
 		{
+			// The old skin's images keep their files open until they are disposed.
+			Image oldBackground = BackgroundImage, oldBullet = fBulletImg;
 			BackgroundImage = SkinManager.Instance.StereoWidenBackground;
 			fBulletImg = SkinManager.Instance.StereoWidenControl;
+			if (oldBackground != null)
+				oldBackground.Dispose();
+			if (oldBullet != null)
+				oldBullet.Dispose();
 		}
 		
 		/// <summary>
@@ -158,13 +164,18 @@ namespace DPSApp2
 			Graphics g = e.Graphics;
 			g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
 			
-			g.DrawImage(fBulletImg, GetCurrentBulletRect(fLeftBulletDrawPos));
-			g.DrawImage(fBulletImg, GetCurrentBulletRect(fRightBulletDrawPos));
+			// Without a bullet image (missing from the skin) only the background shows.
+			if (fBulletImg != null)
+			{
+				g.DrawImage(fBulletImg, GetCurrentBulletRect(fLeftBulletDrawPos));
+				g.DrawImage(fBulletImg, GetCurrentBulletRect(fRightBulletDrawPos));
+			}
 						
 			if (!Enabled)
 			{
 				Brush fade = new SolidBrush(Color.FromArgb(150, Color.Black));
 				g.FillRectangle(fade, DisplayRectangle);
+				fade.Dispose();
 			}
 		}
 		
@@ -172,7 +183,7 @@ namespace DPSApp2
 		{
 			// A drag starts only when the press lands on a bullet. Where the two overlap, the left
 			// bullet is tested first.
-			if (e.Button == MouseButtons.Left &&
+			if (e.Button == MouseButtons.Left && fBulletImg != null &&
                     Properties.Settings.Default.GetCurrentStereoWideOn() == true)
 			{
 				fMouseDownPt = new PointF(e.X, e.Y);

@@ -61,6 +61,8 @@ namespace DPSApp2
             SizeF size = e.Graphics.MeasureString(this.Text, this.Font, 200, sf);
             e.Graphics.DrawString(this.Text, this.Font,
                 textBrush, textRect, sf);
+            textBrush.Dispose();
+            sf.Dispose();
         }
 
         private void InitializeComponent()

@@ -82,7 +82,8 @@ namespace DPSApp2
         public string GetAuthTokenFromString(string cmd)
         {
             string json = "";
-            string[] parts = cmd.Split(new char[] { '?' });
+            // Only the first '?' ends the command; the token may hold more.
+            string[] parts = cmd.Split(new char[] { '?' }, 2);
             if (2 == parts.Length)
                 json = parts[1];
 

@@ -181,6 +181,25 @@ namespace DPSApp2.Tests
                 Drag(wide, Point.Round(left), new Point((int)left.X - 60, (int)left.Y));
                 Assert.Contains(App.Driver.DPSGetStereoWidenGain(), new float[] { 2, 0, 1, 5, 6 });
                 Assert.Equal(App.Driver.DPSGetStereoWidenGain(), Settings.Default.GetCurrentStereoWideIdx());
+
+                // A skin without the bullet image paints and takes presses without it.
+                FieldInfo bullet = typeof(StereoWideControl).GetField("fBulletImg", BindingFlags.NonPublic | BindingFlags.Instance);
+                object image = bullet.GetValue(wide);
+                bullet.SetValue(wide, null);
+                try
+                {
+                    using (Bitmap bitmap = new Bitmap(wide.Width, wide.Height))
+                    using (Graphics g = Graphics.FromImage(bitmap))
+                    {
+                        App.Call(wide, "OnPaint", wide, new PaintEventArgs(g, wide.ClientRectangle));
+                    }
+                    App.Call(wide, "OnMouseDown", wide, new MouseEventArgs(MouseButtons.Left, 1, (int)left.X, (int)left.Y, 0));
+                    App.Call(wide, "OnMouseUp", wide, new MouseEventArgs(MouseButtons.Left, 1, (int)left.X, (int)left.Y, 0));
+                }
+                finally
+                {
+                    bullet.SetValue(wide, image);
+                }
             });
         }
 
@@ -205,6 +224,13 @@ namespace DPSApp2.Tests
                 Assert.Equal(35, App.Driver.DPSGetGainForBand(0));
                 Assert.Equal(6, App.Driver.DPSGetFcForBand(0));
                 Assert.Equal(35, Settings.Default.GetCurrentGainIdx(0));
+                Assert.Equal(6, Settings.Default.GetCurrentFcIdx(0));
+
+                // A click without a move sets the band where the bullet lands.
+                App.Call(home, "OnResetLoEq", home, EventArgs.Empty);
+                App.Call(bass, "OnMouseDown", bass, new MouseEventArgs(MouseButtons.Left, 1, 20, 20, 0));
+                App.Call(bass, "OnMouseUp", bass, new MouseEventArgs(MouseButtons.Left, 1, 20, 20, 0));
+                Assert.Equal(35, App.Driver.DPSGetGainForBand(0));
                 Assert.Equal(6, Settings.Default.GetCurrentFcIdx(0));
 
                 App.Call(home, "OnResetLoEq", home, EventArgs.Empty);
@@ -234,6 +260,28 @@ namespace DPSApp2.Tests
                 Assert.Equal(40, DPSDriverManager.DPSDriverLib_GetRtaValues(levels));
                 Assert.True(App.PumpUntil(() => App.Field<int>(visualizer, "fNumBars") == 40 &&
                     App.Field<float[]>(visualizer, "rtaVals").SequenceEqual(levels)));
+
+                // Turned off, it clears its bars; turned on, they come back.
+                visualizer.EnableVisualizer = false;
+                Assert.Equal(0, App.Field<int>(visualizer, "fNumBars"));
+                visualizer.EnableVisualizer = true;
+                Assert.True(App.PumpUntil(() => App.Field<int>(visualizer, "fNumBars") == 40));
+
+                // A timer callback still running when its window closes leaves the program up.
+                Form window = new Form();
+                VisualizerControl closed = new VisualizerControl();
+                window.Controls.Add(closed);
+                window.Show();
+                window.Close();
+                Exception error = null;
+                System.Threading.Thread pool = new System.Threading.Thread(() =>
+                {
+                    try { App.Call(closed, "GetRtaVals", (object)null); }
+                    catch (Exception e) { error = e; }
+                });
+                pool.Start();
+                pool.Join();
+                Assert.Null(error);
             });
         }
 
@@ -260,7 +308,30 @@ namespace DPSApp2.Tests
                 Assert.Equal("DPS Light Theme", Settings.Default.SkinName);
                 Assert.Equal(SkinManager.Instance.SkinFonts.MainBgColor, App.Main.BackColor);
                 Assert.Equal(Color.FromArgb(235, 235, 240), App.Main.BackColor);
+                Assert.Equal(SkinManager.Instance.SkinFonts.RadioFgColor, App.Field<SolidBrush>(App.Controls.fDpsOnRadio, "fTextBrush").Color);
                 Pick(skins, "DPS Dark Theme");
+
+                // A radio made while the skin fails still draws its text.
+                FieldInfo fonts = typeof(SkinManager).GetField("fSkinFonts", BindingFlags.NonPublic | BindingFlags.Static);
+                object skinFonts = fonts.GetValue(null);
+                Form window = new Form();
+                CustomRadioButton radio = new CustomRadioButton() { Text = "ON" };
+                window.Controls.Add(radio);
+                fonts.SetValue(null, null);
+                try
+                {
+                    window.Show();
+                }
+                finally
+                {
+                    fonts.SetValue(null, skinFonts);
+                }
+                using (Bitmap bitmap = new Bitmap(radio.Width, radio.Height))
+                using (Graphics g = Graphics.FromImage(bitmap))
+                {
+                    App.Call(radio, "OnPaint", new PaintEventArgs(g, radio.ClientRectangle));
+                }
+                window.Close();
 
                 App.Field<CheckBox>(page, "fToolTipCheck").Checked = false;
                 Assert.False(App.Controls.fControlsToolTip.Active);

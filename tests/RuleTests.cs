@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using DPSApp2.Custom_Controls;
 using DPSApp2.Properties;
@@ -413,6 +414,8 @@ namespace DPSApp2.Tests
         {
             App.Run(() =>
             {
+                SettingsPage page = App.Field<SettingsPage>(App.Main, "fSettingsPage");
+                CustomDropDown combo = App.Field<CustomDropDown>(page, "fExternalProfileCombo");
                 int[] ids = Settings.Default.ExternalProfileIds;
                 try
                 {
@@ -420,11 +423,29 @@ namespace DPSApp2.Tests
                     Assert.Equal(new[] { "Northwind Bar 2", "Generic Desktop Speakers" },
                         ProfileManager.ExternalProfiles().Select(p => p.ModelName));
                     Assert.Equal(new[] { "Voice", "Gaming" }, ProfileDb2Manager.Instance.ContentNames(4, 3));
+
+                    // With only unknown ids the list is empty, and a click on it opens nothing.
+                    Settings.Default.ExternalProfileIds = new[] { 42 };
+                    App.Call(combo, "OnClick", EventArgs.Empty);
+                    Assert.Equal(0, combo.ItemCount());
                 }
                 finally
                 {
                     Settings.Default.ExternalProfileIds = ids;
+                    App.Call(page, "fExternalProfileCombo_Click", null, EventArgs.Empty);
                 }
+            });
+        }
+
+        [Fact]
+        public void ACancelledEndOfSessionKeepsTheDrivers()
+        {
+            App.Run(() =>
+            {
+                App.Controls.fBButton.Checked = true;
+                Message m = Message.Create(App.Main.Handle, 0x0016, IntPtr.Zero, IntPtr.Zero);
+                typeof(MainForm).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(App.Main, new object[] { m });
+                Assert.True(App.Driver.DPSGetDPSEnabled());
             });
         }
     }

@@ -191,6 +191,10 @@ namespace DPSApp2.Custom_Controls
             // and the info form and preview start from the current choice.
             base.OnClick(e);
 
+            // An empty list has nothing to show or preview.
+            if (fMenu.Items.Count == 0)
+                return;
+
             // select actual menu item
             ((ToolStripMenuItem)fMenu.Items[SelectedMenuItemIndex()]).Select();
 
@@ -455,6 +459,11 @@ namespace DPSApp2.Custom_Controls
 
         public void SetSkin()
         {
+            fFgBrush.Dispose();
+            fBgBrush.Dispose();
+            fSelFgBrush.Dispose();
+            fSelBgBrush.Dispose();
+            fHiliteBrush.Dispose();
             fFgBrush = new SolidBrush(SkinManager.Instance.SkinFonts.DropDownFgColor);
             fBgBrush = new SolidBrush(SkinManager.Instance.SkinFonts.DropDownBgColor);
             fSelFgBrush = new SolidBrush(SkinManager.Instance.SkinFonts.DropDownSelectedFgColor);
@@ -520,6 +529,7 @@ namespace DPSApp2.Custom_Controls
             // centred by its measured height, so 15 px text in a 22 px item lands at y = 3.5.
             SizeF size = e.Graphics.MeasureString(item.Text, fTextFont, 200, sf);
             e.Graphics.DrawString(item.Text, fTextFont, brush, bounds.X + 4, (bounds.Height - size.Height) / 2 + bounds.Y);
+            sf.Dispose();
 
         }
     }

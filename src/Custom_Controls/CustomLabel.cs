@@ -51,7 +51,11 @@ namespace DPSApp2.Custom_Controls
         {
             Font fnt = new Font(SkinManager.Instance.SkinFonts.LabelFont.FontFamily,
                     SkinManager.Instance.SkinFonts.LabelFont.SizeInPoints);
+            // The label's own font is released once replaced; one it takes from its parent is not.
+            Font oldFnt = this.Font;
             this.Font = fnt;
+            if (Parent != null && oldFnt != Parent.Font)
+                oldFnt.Dispose();
             this.ForeColor = SkinManager.Instance.SkinFonts.LabelFontColor;
         }
     }

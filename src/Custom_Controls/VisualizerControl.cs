@@ -61,6 +61,7 @@ namespace DPSApp2.Custom_Controls
         public void SetSkin()
         {
             BackgroundImage = SkinManager.Instance.VisualizerBackground;
+            fFillBrush.Dispose();
             fFillBrush = new HatchBrush(HatchStyle.DarkHorizontal, SkinManager.Instance.SkinFonts.VisualizerColor,
                                                        Color.Transparent);
             Invalidate();
@@ -113,7 +114,8 @@ namespace DPSApp2.Custom_Controls
                     {
                         rtaVals[i] = 0;
                     }
-                    // Refresh repaints at once, so the cleared levels show before the setter
+                    fNumBars = 0;
+                    // Refresh repaints at once, so the cleared bars show before the setter
                     // returns.
                     Refresh();
                 }
@@ -132,10 +134,15 @@ namespace DPSApp2.Custom_Controls
                 // - 43) / 40 = 3.925 px.
                 fBarWidth = (Width - (fBarSpace * (fNumBars + 3f))) / fNumBars;
                 // The timer fires off the UI thread, so the repaint goes through BeginInvoke,
-                // which does not hold the pool thread while the UI thread is busy.
+                // which does not hold the pool thread while the UI thread is busy. A callback
+                // still running when the control is disposed drops its repaint.
                 if (InvokeRequired)
                 {
-                    BeginInvoke(new MethodInvoker(() => { Refresh(); }));
+                    try
+                    {
+                        BeginInvoke(new MethodInvoker(() => { Refresh(); }));
+                    }
+                    catch (InvalidOperationException) { }
                 }
                 else
                 {

@@ -57,29 +57,40 @@ namespace DPSAuthentication
 
                              
                 // Get the response.
-                Stream postStream = request.GetRequestStream();
-                postStream.Write(postBytes, 0, postBytes.Length);
-                postStream.Close();
+                using (Stream postStream = request.GetRequestStream())
+                {
+                    postStream.Write(postBytes, 0, postBytes.Length);
+                    postStream.Close();
+                }
 
                 // Non-2xx statuses throw WebException here, so the OK check only filters other
                 // success codes.
-                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-                if (HttpStatusCode.OK == response.StatusCode)
+                using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
                 {
+                    if (HttpStatusCode.OK == response.StatusCode)
+                    {
 
 
 
-                    StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8);
-                    profilesXml = reader.ReadToEnd();
+                        using (StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
+                        {
+                            profilesXml = reader.ReadToEnd();
 
-                    retVal = true;
+                            retVal = true;
 
-                    reader.Close(); //Close
+                            reader.Close(); //Close
+                        }
+                    }
+                    response.Close();
                 }
-                response.Close();
             }
             catch (WebException e)
             {
+                Trace.WriteLine(e.Message);
+            }
+            catch (IOException e)
+            {
+                // The connection dropped while the body was read.
                 Trace.WriteLine(e.Message);
             }
             return retVal; //leave on network failure.
