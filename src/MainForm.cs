@@ -1113,8 +1113,12 @@ namespace DPSApp2
         protected override void Dispose(bool disposing)
         {
             // Runs cleanup before the components are released; this can run a second time after
-            // WM_ENDSESSION.
-            CleanupAppOnExit();
+            // WM_ENDSESSION. A form whose construction stopped before its pages were made (the
+            // program ends at once when no skin can be loaded) has nothing to clean up.
+            if (fHomePage != null)
+            {
+                CleanupAppOnExit();
+            }
 
             // Clean up any components being used.
             if (disposing && (components != null))
