@@ -166,9 +166,9 @@ namespace DPSApp2
 		private void fSkinCombo_Click(object sender, EventArgs e)
 		{
 			this.fSkinCombo.Clear();
-			foreach (string text in SkinManager.Instance.Skins())
+			foreach (string skin in SkinManager.Instance.Skins())
 			{
-				this.fSkinCombo.AddMenuItem(text, null);
+				this.fSkinCombo.AddMenuItem(skin, null);
 			}
 			string skinName = Settings.Default.SkinName;
 			if (skinName.Length > 0)
@@ -185,17 +185,17 @@ namespace DPSApp2
 
 		private void fHeadphoneOutputCombo_Click(object sender, EventArgs e)
 		{
-			int num = 0;
+			int index = 0;
 			this.fHeadphoneOutputCombo.Clear();
-			string deviceNameAtIndex = DPSDriverManager.Instance.GetDeviceNameAtIndex(num);
-			while (deviceNameAtIndex != null && deviceNameAtIndex.Length > 0)
+			string deviceName = DPSDriverManager.Instance.GetDeviceNameAtIndex(index);
+			while (deviceName != null && deviceName.Length > 0)
 			{
-				if (!deviceNameAtIndex.Contains("Digital Power "))
+				if (!deviceName.Contains("Digital Power "))
 				{
-					this.fHeadphoneOutputCombo.AddMenuItem(deviceNameAtIndex, null);
+					this.fHeadphoneOutputCombo.AddMenuItem(deviceName, null);
 				}
-				num++;
-				deviceNameAtIndex = DPSDriverManager.Instance.GetDeviceNameAtIndex(num);
+				index++;
+				deviceName = DPSDriverManager.Instance.GetDeviceNameAtIndex(index);
 			}
 			string headphoneAudioOut = Settings.Default.HeadphoneAudioOut;
 			if (headphoneAudioOut.Length > 0)
@@ -212,17 +212,17 @@ namespace DPSApp2
 
 		private void fBuiltinOutputCombo_Click(object sender, EventArgs e)
 		{
-			int num = 0;
+			int index = 0;
 			this.fBuiltinOutputCombo.Clear();
-			string deviceNameAtIndex = DPSDriverManager.Instance.GetDeviceNameAtIndex(num);
-			while (deviceNameAtIndex != null && deviceNameAtIndex.Length > 0)
+			string deviceName = DPSDriverManager.Instance.GetDeviceNameAtIndex(index);
+			while (deviceName != null && deviceName.Length > 0)
 			{
-				if (!deviceNameAtIndex.Contains("Digital Power "))
+				if (!deviceName.Contains("Digital Power "))
 				{
-					this.fBuiltinOutputCombo.AddMenuItem(deviceNameAtIndex, null);
+					this.fBuiltinOutputCombo.AddMenuItem(deviceName, null);
 				}
-				num++;
-				deviceNameAtIndex = DPSDriverManager.Instance.GetDeviceNameAtIndex(num);
+				index++;
+				deviceName = DPSDriverManager.Instance.GetDeviceNameAtIndex(index);
 			}
 			string builtinAudioOut = Settings.Default.BuiltinAudioOut;
 			if (builtinAudioOut.Length > 0)
@@ -239,17 +239,17 @@ namespace DPSApp2
 
 		private void fExternalOutputCombo_Click(object sender, EventArgs e)
 		{
-			int num = 0;
+			int index = 0;
 			this.fExternalOutputCombo.Clear();
-			string deviceNameAtIndex = DPSDriverManager.Instance.GetDeviceNameAtIndex(num);
-			while (deviceNameAtIndex != null && deviceNameAtIndex.Length > 0)
+			string deviceName = DPSDriverManager.Instance.GetDeviceNameAtIndex(index);
+			while (deviceName != null && deviceName.Length > 0)
 			{
-				if (!deviceNameAtIndex.Contains("Digital Power "))
+				if (!deviceName.Contains("Digital Power "))
 				{
-					this.fExternalOutputCombo.AddMenuItem(deviceNameAtIndex, null);
+					this.fExternalOutputCombo.AddMenuItem(deviceName, null);
 				}
-				num++;
-				deviceNameAtIndex = DPSDriverManager.Instance.GetDeviceNameAtIndex(num);
+				index++;
+				deviceName = DPSDriverManager.Instance.GetDeviceNameAtIndex(index);
 			}
 			string externalAudioOut = Settings.Default.ExternalAudioOut;
 			if (externalAudioOut.Length > 0)
@@ -266,12 +266,12 @@ namespace DPSApp2
 
 		private void fHeadphoneProfileCombo_Click(object sender, EventArgs e)
 		{
-			List<ProfileInfo> list = ProfileManager.HeadphoneProfiles();
+			List<ProfileInfo> profiles = ProfileManager.HeadphoneProfiles();
 			this.fHeadphoneProfileCombo.Clear();
-			this.fHeadphoneProfileCombo.HasRemoveButton = (list.Count > 1);
-			foreach (ProfileInfo current in list)
+			this.fHeadphoneProfileCombo.HasRemoveButton = (profiles.Count > 1);
+			foreach (ProfileInfo profile in profiles)
 			{
-				this.fHeadphoneProfileCombo.AddMenuItem(current.ModelName, current);
+				this.fHeadphoneProfileCombo.AddMenuItem(profile.ModelName, profile);
 			}
 			string headphoneProfile = Settings.Default.HeadphoneProfile;
 			if (headphoneProfile.Length > 0)
@@ -288,12 +288,12 @@ namespace DPSApp2
 
 		private void fBuiltinProfileCombo_Click(object sender, EventArgs e)
 		{
-			List<ProfileInfo> list = ProfileManager.BuiltInProfiles();
+			List<ProfileInfo> profiles = ProfileManager.BuiltInProfiles();
 			this.fBuiltinProfileCombo.Clear();
-			this.fBuiltinProfileCombo.HasRemoveButton = (list.Count > 1);
-			foreach (ProfileInfo current in list)
+			this.fBuiltinProfileCombo.HasRemoveButton = (profiles.Count > 1);
+			foreach (ProfileInfo profile in profiles)
 			{
-				this.fBuiltinProfileCombo.AddMenuItem(current.ModelName, current);
+				this.fBuiltinProfileCombo.AddMenuItem(profile.ModelName, profile);
 			}
 			string builtinProfile = Settings.Default.BuiltinProfile;
 			if (builtinProfile.Length > 0)
@@ -310,12 +310,12 @@ namespace DPSApp2
 
 		private void fExternalProfileCombo_Click(object sender, EventArgs e)
 		{
-			List<ProfileInfo> list = ProfileManager.ExternalProfiles();
+			List<ProfileInfo> profiles = ProfileManager.ExternalProfiles();
 			this.fExternalProfileCombo.Clear();
-			this.fExternalProfileCombo.HasRemoveButton = (list.Count > 1);
-			foreach (ProfileInfo current in list)
+			this.fExternalProfileCombo.HasRemoveButton = (profiles.Count > 1);
+			foreach (ProfileInfo profile in profiles)
 			{
-				this.fExternalProfileCombo.AddMenuItem(current.ModelName, current);
+				this.fExternalProfileCombo.AddMenuItem(profile.ModelName, profile);
 			}
 			string externalProfile = Settings.Default.ExternalProfile;
 			if (externalProfile.Length > 0)
@@ -352,56 +352,53 @@ namespace DPSApp2
 
 		public void InitDpsSettings()
 		{
-			Settings @default = Settings.Default;
-			DPSDriverManager instance = DPSDriverManager.Instance;
+			Settings settings = Settings.Default;
+			DPSDriverManager driverManager = DPSDriverManager.Instance;
 			switch (Settings.Default.OutputType)
 			{
-				case 0:
+				case (int)Settings.OutputTypes.Headphones:
 				{
 					SettingsPage.CurrentProfile = (ProfileInfo)this.fHeadphoneProfileCombo.SelectedMenuItemTag();
-					bool flag = SettingsPage.CurrentProfile == null;
-					if (flag)
+					if (SettingsPage.CurrentProfile == null)
 					{
 						this.fHeadphoneProfileCombo.SelectMenuItem(0);
 						SettingsPage.CurrentProfile = (ProfileInfo)this.fHeadphoneProfileCombo.SelectedMenuItemTag();
-						@default.HeadphoneProfile = this.fHeadphoneProfileCombo.Text;
+						settings.HeadphoneProfile = this.fHeadphoneProfileCombo.Text;
 					}
-					int num = (@default.ContentType == 0) ? SettingsPage.CurrentProfile.ContentType1Id : SettingsPage.CurrentProfile.ContentType2Id;
-					string preset = ProfileDb2Manager.Instance.ProfileDataForIdContentType(SettingsPage.CurrentProfile.ProfileId, num);
-					instance.DPSLoadPresetBuffer(preset);
-					instance.SetOutputDevice(this.fHeadphoneOutputCombo.Text);
+					int contentTypeId = (settings.ContentType == (int)Settings.ContentTypes.Music) ? SettingsPage.CurrentProfile.ContentType1Id : SettingsPage.CurrentProfile.ContentType2Id;
+					string preset = ProfileDb2Manager.Instance.ProfileDataForIdContentType(SettingsPage.CurrentProfile.ProfileId, contentTypeId);
+					driverManager.DPSLoadPresetBuffer(preset);
+					driverManager.SetOutputDevice(this.fHeadphoneOutputCombo.Text);
 					break;
 				}
-				case 1:
+				case (int)Settings.OutputTypes.BuiltIn:
 				{
 					SettingsPage.CurrentProfile = (ProfileInfo)this.fBuiltinProfileCombo.SelectedMenuItemTag();
-					bool flag = SettingsPage.CurrentProfile == null;
-					if (flag)
+					if (SettingsPage.CurrentProfile == null)
 					{
 						this.fBuiltinProfileCombo.SelectMenuItem(0);
 						SettingsPage.CurrentProfile = (ProfileInfo)this.fBuiltinProfileCombo.SelectedMenuItemTag();
-						@default.BuiltinProfile = this.fBuiltinProfileCombo.Text;
+						settings.BuiltinProfile = this.fBuiltinProfileCombo.Text;
 					}
-					int num2 = (@default.ContentType == 0) ? SettingsPage.CurrentProfile.ContentType1Id : SettingsPage.CurrentProfile.ContentType2Id;
-					string preset2 = ProfileDb2Manager.Instance.ProfileDataForIdContentType(SettingsPage.CurrentProfile.ProfileId, num2);
-					instance.DPSLoadPresetBuffer(preset2);
-					instance.SetOutputDevice(this.fBuiltinOutputCombo.Text);
+					int contentTypeId = (settings.ContentType == (int)Settings.ContentTypes.Music) ? SettingsPage.CurrentProfile.ContentType1Id : SettingsPage.CurrentProfile.ContentType2Id;
+					string preset = ProfileDb2Manager.Instance.ProfileDataForIdContentType(SettingsPage.CurrentProfile.ProfileId, contentTypeId);
+					driverManager.DPSLoadPresetBuffer(preset);
+					driverManager.SetOutputDevice(this.fBuiltinOutputCombo.Text);
 					break;
 				}
-				case 2:
+				case (int)Settings.OutputTypes.External:
 				{
 					SettingsPage.CurrentProfile = (ProfileInfo)this.fExternalProfileCombo.SelectedMenuItemTag();
-					bool flag = SettingsPage.CurrentProfile == null;
-					if (flag)
+					if (SettingsPage.CurrentProfile == null)
 					{
 						this.fExternalProfileCombo.SelectMenuItem(0);
 						SettingsPage.CurrentProfile = (ProfileInfo)this.fExternalProfileCombo.SelectedMenuItemTag();
-						@default.ExternalProfile = this.fExternalProfileCombo.Text;
+						settings.ExternalProfile = this.fExternalProfileCombo.Text;
 					}
-					int num3 = (@default.ContentType == 0) ? SettingsPage.CurrentProfile.ContentType1Id : SettingsPage.CurrentProfile.ContentType2Id;
-					string preset3 = ProfileDb2Manager.Instance.ProfileDataForIdContentType(SettingsPage.CurrentProfile.ProfileId, num3);
-					instance.DPSLoadPresetBuffer(preset3);
-					instance.SetOutputDevice(this.fExternalOutputCombo.Text);
+					int contentTypeId = (settings.ContentType == (int)Settings.ContentTypes.Music) ? SettingsPage.CurrentProfile.ContentType1Id : SettingsPage.CurrentProfile.ContentType2Id;
+					string preset = ProfileDb2Manager.Instance.ProfileDataForIdContentType(SettingsPage.CurrentProfile.ProfileId, contentTypeId);
+					driverManager.DPSLoadPresetBuffer(preset);
+					driverManager.SetOutputDevice(this.fExternalOutputCombo.Text);
 					break;
 				}
 			}
@@ -414,7 +411,7 @@ namespace DPSApp2
 			this.fSelectionLine.Hide();
 			switch (Settings.Default.OutputType)
 			{
-				case 0:
+				case (int)Settings.OutputTypes.Headphones:
 					this.fSelectionBg.Top = this.fHeadphoneLabel.Top - 14;
 					this.fSelectionLine.Top = this.fSelectionBg.Top + this.fSelectionBg.Height / 2;
 					if (mainForm != null)
@@ -425,7 +422,7 @@ namespace DPSApp2
 					this.fBuiltinProfileCombo.PreviewProfile = false;
 					this.fExternalProfileCombo.PreviewProfile = false;
 					break;
-				case 1:
+				case (int)Settings.OutputTypes.BuiltIn:
 					this.fSelectionBg.Top = this.fBuiltinLabel.Top - 14;
 					this.fSelectionLine.Top = this.fSelectionBg.Top + this.fSelectionBg.Height / 2;
 					if (mainForm != null)
@@ -436,7 +433,7 @@ namespace DPSApp2
 					this.fBuiltinProfileCombo.PreviewProfile = true;
 					this.fExternalProfileCombo.PreviewProfile = false;
 					break;
-				case 2:
+				case (int)Settings.OutputTypes.External:
 					this.fSelectionBg.Top = this.fExternalLabel.Top - 14;
 					this.fSelectionLine.Top = this.fSelectionBg.Top + this.fSelectionBg.Height / 2;
 					if (mainForm != null)
@@ -467,23 +464,20 @@ namespace DPSApp2
 		{
 			MainForm mainForm = base.FindForm() as MainForm;
 			int profileId = e.ProfileAdded.ProfileId;
-			int outputType = e.OutputType;
-			switch (outputType)
+			switch (e.OutputType)
 			{
-				case 0:
+				case (int)Settings.OutputTypes.Headphones:
 				{
 					int[] headphoneProfileIds = Settings.Default.HeadphoneProfileIds;
-					bool flag = !headphoneProfileIds.Contains(profileId);
-					if (flag)
+					if (!headphoneProfileIds.Contains(profileId))
 					{
-						List<int> list = headphoneProfileIds.ToList<int>();
+						List<int> list = headphoneProfileIds.ToList();
 						list.Add(profileId);
 						Settings.Default.HeadphoneProfileIds = list.ToArray();
 					}
 					Settings.Default.HeadphoneProfile = e.ProfileAdded.ModelName;
 					this.fHeadphoneProfileCombo_Click(this, EventArgs.Empty);
-					bool flag2 = Settings.Default.OutputType == 0;
-					if (flag2)
+					if (Settings.Default.OutputType == (int)Settings.OutputTypes.Headphones)
 					{
 						this.OnProfileSelected(this.fHeadphoneProfileCombo, EventArgs.Empty);
 						break;
@@ -491,20 +485,18 @@ namespace DPSApp2
 					mainForm.ControlsPage.fHeadphoneRadio.PerformClick();
 					break;
 				}
-				case 1:
+				case (int)Settings.OutputTypes.BuiltIn:
 				{
 					int[] builtinProfileIds = Settings.Default.BuiltinProfileIds;
-					bool flag3 = !builtinProfileIds.Contains(profileId);
-					if (flag3)
+					if (!builtinProfileIds.Contains(profileId))
 					{
-						List<int> list2 = builtinProfileIds.ToList<int>();
-						list2.Add(profileId);
-						Settings.Default.BuiltinProfileIds = list2.ToArray();
+						List<int> list = builtinProfileIds.ToList();
+						list.Add(profileId);
+						Settings.Default.BuiltinProfileIds = list.ToArray();
 					}
 					Settings.Default.BuiltinProfile = e.ProfileAdded.ModelName;
 					this.fBuiltinProfileCombo_Click(this, EventArgs.Empty);
-					bool flag4 = Settings.Default.OutputType == 1;
-					if (flag4)
+					if (Settings.Default.OutputType == (int)Settings.OutputTypes.BuiltIn)
 					{
 						this.OnProfileSelected(this.fBuiltinProfileCombo, EventArgs.Empty);
 						break;
@@ -512,20 +504,18 @@ namespace DPSApp2
 					mainForm.ControlsPage.fBuiltinRadio.PerformClick();
 					break;
 				}
-				case 2:
+				case (int)Settings.OutputTypes.External:
 				{
 					int[] externalProfileIds = Settings.Default.ExternalProfileIds;
-					bool flag5 = !externalProfileIds.Contains(profileId);
-					if (flag5)
+					if (!externalProfileIds.Contains(profileId))
 					{
-						List<int> list3 = externalProfileIds.ToList<int>();
-						list3.Add(profileId);
-						Settings.Default.ExternalProfileIds = list3.ToArray();
+						List<int> list = externalProfileIds.ToList();
+						list.Add(profileId);
+						Settings.Default.ExternalProfileIds = list.ToArray();
 					}
 					Settings.Default.ExternalProfile = e.ProfileAdded.ModelName;
 					this.fExternalProfileCombo_Click(this, EventArgs.Empty);
-					bool flag6 = Settings.Default.OutputType == 2;
-					if (flag6)
+					if (Settings.Default.OutputType == (int)Settings.OutputTypes.External)
 					{
 						this.OnProfileSelected(this.fExternalProfileCombo, EventArgs.Empty);
 						break;
@@ -539,9 +529,7 @@ namespace DPSApp2
 
 		private void OnSetBgColor(object sender, EventArgs e)
 		{
-			DialogResult dialogResult = this.fColorDialog.ShowDialog();
-			bool flag = DialogResult.OK == dialogResult;
-			if (flag)
+			if (this.fColorDialog.ShowDialog() == DialogResult.OK)
 			{
 				this.FindForm().BackColor = this.fColorDialog.Color;
 				Settings.Default.MainBgColor = this.fColorDialog.Color;
@@ -550,60 +538,53 @@ namespace DPSApp2
 
 		private void OnProfileSelected(object sender, EventArgs e)
 		{
-			bool flag = this.fIsInConstructor;
-			if (!flag)
+			if (!this.fIsInConstructor)
 			{
 				CustomDropDown customDropDown = (CustomDropDown)sender;
-				DPSDriverManager instance = DPSDriverManager.Instance;
-				Settings @default = Settings.Default;
+				DPSDriverManager driverManager = DPSDriverManager.Instance;
+				Settings settings = Settings.Default;
 				string text = customDropDown.Text;
-				bool flag2 = customDropDown == this.fHeadphoneProfileCombo;
-				if (flag2)
+				if (customDropDown == this.fHeadphoneProfileCombo)
 				{
-					@default.HeadphoneProfile = text;
-					@default.HeadphoneMusic.HeadphoneEffectMode = -1;
-					@default.HeadphoneMovies.HeadphoneEffectMode = -1;
-					bool flag3 = @default.OutputType == 0;
-					if (flag3)
+					settings.HeadphoneProfile = text;
+					settings.HeadphoneMusic.HeadphoneEffectMode = -1;
+					settings.HeadphoneMovies.HeadphoneEffectMode = -1;
+					if (settings.OutputType == (int)Settings.OutputTypes.Headphones)
 					{
 						SettingsPage.CurrentProfile = (ProfileInfo)customDropDown.SelectedMenuItemTag();
-						int num = (@default.ContentType == 0) ? SettingsPage.CurrentProfile.ContentType1Id : SettingsPage.CurrentProfile.ContentType2Id;
-						string preset = ProfileDb2Manager.Instance.ProfileDataForIdContentType(SettingsPage.CurrentProfile.ProfileId, num);
-						instance.DPSLoadPresetBuffer(preset);
+						int contentTypeId = (settings.ContentType == (int)Settings.ContentTypes.Music) ? SettingsPage.CurrentProfile.ContentType1Id : SettingsPage.CurrentProfile.ContentType2Id;
+						string preset = ProfileDb2Manager.Instance.ProfileDataForIdContentType(SettingsPage.CurrentProfile.ProfileId, contentTypeId);
+						driverManager.DPSLoadPresetBuffer(preset);
 					}
 				}
 				else
 				{
-					bool flag4 = customDropDown == this.fBuiltinProfileCombo;
-					if (flag4)
+					if (customDropDown == this.fBuiltinProfileCombo)
 					{
-						@default.BuiltinProfile = text;
-						@default.BuiltInMusic.SpeakerStereoGain = -1f;
-						@default.BuiltInMovies.SpeakerStereoGain = -1f;
-						bool flag5 = @default.OutputType == 1;
-						if (flag5)
+						settings.BuiltinProfile = text;
+						settings.BuiltInMusic.SpeakerStereoGain = -1f;
+						settings.BuiltInMovies.SpeakerStereoGain = -1f;
+						if (settings.OutputType == (int)Settings.OutputTypes.BuiltIn)
 						{
 							SettingsPage.CurrentProfile = (ProfileInfo)customDropDown.SelectedMenuItemTag();
-							int num2 = (@default.ContentType == 0) ? SettingsPage.CurrentProfile.ContentType1Id : SettingsPage.CurrentProfile.ContentType2Id;
-							string preset2 = ProfileDb2Manager.Instance.ProfileDataForIdContentType(SettingsPage.CurrentProfile.ProfileId, num2);
-							instance.DPSLoadPresetBuffer(preset2);
+							int contentTypeId = (settings.ContentType == (int)Settings.ContentTypes.Music) ? SettingsPage.CurrentProfile.ContentType1Id : SettingsPage.CurrentProfile.ContentType2Id;
+							string preset = ProfileDb2Manager.Instance.ProfileDataForIdContentType(SettingsPage.CurrentProfile.ProfileId, contentTypeId);
+							driverManager.DPSLoadPresetBuffer(preset);
 						}
 					}
 					else
 					{
-						bool flag6 = customDropDown == this.fExternalProfileCombo;
-						if (flag6)
+						if (customDropDown == this.fExternalProfileCombo)
 						{
-							@default.ExternalProfile = text;
-							@default.ExternalMusic.SpeakerStereoGain = -1f;
-							@default.ExternalMovies.SpeakerStereoGain = -1f;
-							bool flag7 = @default.OutputType == 2;
-							if (flag7)
+							settings.ExternalProfile = text;
+							settings.ExternalMusic.SpeakerStereoGain = -1f;
+							settings.ExternalMovies.SpeakerStereoGain = -1f;
+							if (settings.OutputType == (int)Settings.OutputTypes.External)
 							{
 								SettingsPage.CurrentProfile = (ProfileInfo)customDropDown.SelectedMenuItemTag();
-								int num3 = (@default.ContentType == 0) ? SettingsPage.CurrentProfile.ContentType1Id : SettingsPage.CurrentProfile.ContentType2Id;
-								string preset3 = ProfileDb2Manager.Instance.ProfileDataForIdContentType(SettingsPage.CurrentProfile.ProfileId, num3);
-								instance.DPSLoadPresetBuffer(preset3);
+								int contentTypeId = (settings.ContentType == (int)Settings.ContentTypes.Music) ? SettingsPage.CurrentProfile.ContentType1Id : SettingsPage.CurrentProfile.ContentType2Id;
+								string preset = ProfileDb2Manager.Instance.ProfileDataForIdContentType(SettingsPage.CurrentProfile.ProfileId, contentTypeId);
+								driverManager.DPSLoadPresetBuffer(preset);
 							}
 						}
 					}
@@ -614,87 +595,73 @@ namespace DPSApp2
 
 		private void OnProfileRemoved(object sender, MenuItemEventArgs e)
 		{
-			bool flag = this.fIsInConstructor;
-			if (!flag)
+			if (!this.fIsInConstructor)
 			{
 				CustomDropDown customDropDown = (CustomDropDown)sender;
-				Settings @default = Settings.Default;
-				bool flag2 = @default.ShowRemoveProfileAlert;
-				bool flag3 = true;
-				bool flag4 = flag2;
-				if (flag4)
+				Settings settings = Settings.Default;
+				bool remove = true;
+				if (settings.ShowRemoveProfileAlert)
 				{
 					RemoveProfileAlert removeProfileAlert = new RemoveProfileAlert();
-					bool flag5 = removeProfileAlert.ShowDialog() != DialogResult.OK;
-					if (flag5)
+					if (removeProfileAlert.ShowDialog() != DialogResult.OK)
 					{
-						flag3 = false;
+						remove = false;
 					}
 					else
 					{
-						@default.ShowRemoveProfileAlert = !removeProfileAlert.DontShowAgain;
+						settings.ShowRemoveProfileAlert = !removeProfileAlert.DontShowAgain;
 					}
 					removeProfileAlert.Dispose();
 				}
-				bool flag6 = flag3;
-				if (flag6)
+				if (remove)
 				{
 					int removeId = ((ProfileInfo)e.SelectedMenuItem.Tag).ProfileId;
 					string modelName = ((ProfileInfo)e.SelectedMenuItem.Tag).ModelName;
-					bool flag7 = customDropDown == this.fHeadphoneProfileCombo;
-					if (flag7)
+					if (customDropDown == this.fHeadphoneProfileCombo)
 					{
-						int[] headphoneProfileIds = @default.HeadphoneProfileIds;
-						bool flag8 = @default.OutputType == 0 && @default.HeadphoneProfile == modelName;
-						bool flag9 = headphoneProfileIds.Length > 1 && !flag8;
-						if (flag9)
+						int[] headphoneProfileIds = settings.HeadphoneProfileIds;
+						bool isCurrent = settings.OutputType == (int)Settings.OutputTypes.Headphones && settings.HeadphoneProfile == modelName;
+						if (headphoneProfileIds.Length > 1 && !isCurrent)
 						{
-							headphoneProfileIds = headphoneProfileIds.Where((int val) => val != removeId).ToArray<int>();
-							@default.HeadphoneProfileIds = headphoneProfileIds;
-							bool flag10 = @default.HeadphoneProfile == modelName;
-							if (flag10)
+							headphoneProfileIds = headphoneProfileIds.Where(val => val != removeId).ToArray();
+							settings.HeadphoneProfileIds = headphoneProfileIds;
+							if (settings.HeadphoneProfile == modelName)
 							{
-								@default.HeadphoneProfile = "";
+								settings.HeadphoneProfile = "";
 								this.fHeadphoneProfileCombo_Click(this, EventArgs.Empty);
 							}
 						}
 					}
 					else
 					{
-						bool flag11 = customDropDown == this.fBuiltinProfileCombo;
-						if (flag11)
+						if (customDropDown == this.fBuiltinProfileCombo)
 						{
-							int[] builtinProfileIds = @default.BuiltinProfileIds;
-							bool flag12 = @default.OutputType == 1 && @default.BuiltinProfile == modelName;
-							bool flag13 = builtinProfileIds.Length > 1 && !flag12;
-							if (flag13)
+							int[] builtinProfileIds = settings.BuiltinProfileIds;
+							bool isCurrent = settings.OutputType == (int)Settings.OutputTypes.BuiltIn && settings.BuiltinProfile == modelName;
+							if (builtinProfileIds.Length > 1 && !isCurrent)
 							{
-								builtinProfileIds = builtinProfileIds.Where((int val) => val != removeId).ToArray<int>();
-								@default.BuiltinProfileIds = builtinProfileIds;
-								bool flag14 = @default.BuiltinProfile == modelName;
-								if (flag14)
+								builtinProfileIds = builtinProfileIds.Where(val => val != removeId).ToArray();
+								settings.BuiltinProfileIds = builtinProfileIds;
+								if (settings.BuiltinProfile == modelName)
 								{
-									@default.BuiltinProfile = "";
+									settings.BuiltinProfile = "";
 									this.fBuiltinProfileCombo_Click(this, EventArgs.Empty);
 								}
 							}
 						}
 						else
 						{
-							bool flag15 = customDropDown == this.fExternalProfileCombo;
-							if (flag15)
+							if (customDropDown == this.fExternalProfileCombo)
 							{
-								int[] externalProfileIds = @default.ExternalProfileIds;
-								bool flag16 = @default.OutputType == 2 && @default.ExternalProfile == modelName;
-								bool flag17 = externalProfileIds.Length > 1 && !flag16;
-								if (flag17)
+								int[] externalProfileIds = settings.ExternalProfileIds;
+								bool isCurrent = settings.OutputType == (int)Settings.OutputTypes.External && settings.ExternalProfile == modelName;
+								if (externalProfileIds.Length > 1 && !isCurrent)
 								{
-									externalProfileIds = externalProfileIds.Where((int val) => val != removeId).ToArray<int>();
-									@default.ExternalProfileIds = externalProfileIds;
-									bool flag18 = @default.ExternalProfile == modelName;
-									if (flag18)
+									externalProfileIds = externalProfileIds.Where(val => val != removeId).ToArray();
+									settings.ExternalProfileIds = externalProfileIds;
+									if (settings.ExternalProfile == modelName)
 									{
-										@default.ExternalProfile = "";
+										settings.ExternalProfile = "";
 										this.fExternalProfileCombo_Click(this, EventArgs.Empty);
 									}
 								}
@@ -702,51 +669,44 @@ namespace DPSApp2
 						}
 					}
 				}
-				@default.Save();
+				settings.Save();
 			}
 		}
 
 		private void OnOutputSelected(object sender, EventArgs e)
 		{
-			bool flag = this.fIsInConstructor;
-			if (!flag)
+			if (!this.fIsInConstructor)
 			{
 				CustomDropDown customDropDown = (CustomDropDown)sender;
-				DPSDriverManager instance = DPSDriverManager.Instance;
-				Settings @default = Settings.Default;
+				DPSDriverManager driverManager = DPSDriverManager.Instance;
+				Settings settings = Settings.Default;
 				string text = customDropDown.Text;
-				bool flag2 = customDropDown == this.fHeadphoneOutputCombo;
-				if (flag2)
+				if (customDropDown == this.fHeadphoneOutputCombo)
 				{
-					@default.HeadphoneAudioOut = text;
-					bool flag3 = @default.OutputType == 0;
-					if (flag3)
+					settings.HeadphoneAudioOut = text;
+					if (settings.OutputType == (int)Settings.OutputTypes.Headphones)
 					{
-						instance.SetOutputDevice(text);
+						driverManager.SetOutputDevice(text);
 					}
 				}
 				else
 				{
-					bool flag4 = customDropDown == this.fBuiltinOutputCombo;
-					if (flag4)
+					if (customDropDown == this.fBuiltinOutputCombo)
 					{
-						@default.BuiltinAudioOut = text;
-						bool flag5 = @default.OutputType == 1;
-						if (flag5)
+						settings.BuiltinAudioOut = text;
+						if (settings.OutputType == (int)Settings.OutputTypes.BuiltIn)
 						{
-							instance.SetOutputDevice(text);
+							driverManager.SetOutputDevice(text);
 						}
 					}
 					else
 					{
-						bool flag6 = customDropDown == this.fExternalOutputCombo;
-						if (flag6)
+						if (customDropDown == this.fExternalOutputCombo)
 						{
-							@default.ExternalAudioOut = text;
-							bool flag7 = @default.OutputType == 2;
-							if (flag7)
+							settings.ExternalAudioOut = text;
+							if (settings.OutputType == (int)Settings.OutputTypes.External)
 							{
-								instance.SetOutputDevice(text);
+								driverManager.SetOutputDevice(text);
 							}
 						}
 					}
@@ -777,8 +737,7 @@ namespace DPSApp2
 
 		private void fToolTipCheck_CheckedChanged(object sender, EventArgs e)
 		{
-			bool flag = this.fIsInConstructor;
-			if (!flag)
+			if (!this.fIsInConstructor)
 			{
 				Settings.Default.ToolTipsEnabled = this.fToolTipCheck.Checked;
 				(base.FindForm() as MainForm).EnableToolTips();
@@ -803,8 +762,7 @@ namespace DPSApp2
 
 		protected override void Dispose(bool disposing)
 		{
-			bool flag = disposing && this.components != null;
-			if (flag)
+			if (disposing && this.components != null)
 			{
 				this.components.Dispose();
 			}
