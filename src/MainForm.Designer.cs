@@ -236,7 +236,7 @@ namespace DPSApp2
             // 
             this.fTrayExternal.Name = "fTrayExternal";
             resources.ApplyResources(this.fTrayExternal, "fTrayExternal");
-            this.fTrayExternal.Click += new System.EventHandler(this.fTrayExteranl_Click);
+            this.fTrayExternal.Click += new System.EventHandler(this.fTrayExternal_Click);
             // 
             // toolStripSeparator4
             // 

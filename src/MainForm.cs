@@ -15,8 +15,8 @@ namespace DPSApp2
         #region Main Tab Page Tags
 
         /// <summary>
-        /// Each value is stored in a tab radio's Tag and saved as SavedSelectedTab, so OnLoad's
-        /// switch on 0 to 4 relies on these numbers; renumbering them strands saved tabs.
+        /// Each value is stored in a tab radio's Tag and saved as SavedSelectedTab; renumbering
+        /// them strands saved tabs.
         /// </summary>
         public enum TabTags
         {
@@ -54,8 +54,7 @@ namespace DPSApp2
         #endregion
 
         /// <summary>
-        /// Persisted as SavedWinState. OnLoad compares the saved value with the literal 1 for
-        /// minimized, so kAppStateMinimized must stay 1.
+        /// Persisted as SavedWinState; renumbering them strands saved window states.
         /// </summary>
         public enum AppStates
         {
@@ -301,7 +300,7 @@ namespace DPSApp2
                 // when the output is not headphones and AdjustVolumeOnStartup is enabled.
                 if (param == WTS_CONSOLE_CONNECT || param == WTS_REMOTE_CONNECT) // the RDP session logged in
                 {
-                    bool bUsingHeadPhones = ((int)kDeviceType.kHeadphones == Settings.Default.OutputType) ? true : false;
+                    bool bUsingHeadPhones = (int)kDeviceType.kHeadphones == Settings.Default.OutputType;
                     DPSDriverManager.Instance.ConfigureDrivers(
                         !bUsingHeadPhones && Settings.Default.AdjustVolumeOnStartup);
                     // Reloads the settings page from the drivers that were just configured.
@@ -597,27 +596,27 @@ namespace DPSApp2
             }
             else
             {
-                // Uses the TabTags numbers. Any other value clicks no radio, so the designer
+                // Any value that is no TabTags value clicks no radio, so the designer
                 // default, Home checked, stays in effect.
                 switch (Settings.Default.SavedSelectedTab)
                 {
-                    case 0:
+                    case (int)TabTags.kHomeTag:
                         fHomeRadio.PerformClick();
                         break;
 
-                    case 1:
+                    case (int)TabTags.kSettingsTag:
                         fSettingsRadio.PerformClick();
                         break;
 
-                    case 2:
+                    case (int)TabTags.kActivationTag:
                         fActivationRadio.PerformClick();
                         break;
 
-                    case 3:
+                    case (int)TabTags.kProfilesTag:
                         fProfilesRadio.PerformClick();
                         break;
 
-                    case 4:
+                    case (int)TabTags.kAboutTag:
                         fAboutRadio.PerformClick();
                         break;
                 }
@@ -627,9 +626,8 @@ namespace DPSApp2
 
             // See if the previous instance was left minimized
             int savedState = Settings.Default.SavedWinState;
-            // 1 is kAppStateMinimized. The hidden state is applied through SetVisibleCore, not
-            // here.
-            if (1 == savedState)
+            // The hidden state is applied through SetVisibleCore, not here.
+            if ((int)AppStates.kAppStateMinimized == savedState)
             {
                 WindowState = FormWindowState.Minimized;
             }
@@ -757,7 +755,7 @@ namespace DPSApp2
         /// </summary>
         protected override void SetVisibleCore(bool value)
         {
-            bool forceHidden = (Settings.Default.SavedWinState == (int)AppStates.kAppStateHidden) ? true : false;
+            bool forceHidden = Settings.Default.SavedWinState == (int)AppStates.kAppStateHidden;
 
             base.SetVisibleCore(fAllowShow ? value : !forceHidden);
         }
@@ -1040,7 +1038,7 @@ namespace DPSApp2
             fControlsPage.fBuiltinRadio.Checked = true;
         }
 
-        private void fTrayExteranl_Click(object sender, EventArgs e)
+        private void fTrayExternal_Click(object sender, EventArgs e)
         {
             fControlsPage.fExternalRadio.Checked = true;
         }
