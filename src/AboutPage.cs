@@ -21,7 +21,7 @@ namespace DPSApp2
 
             fVersionLabel.Text = Application.ProductVersion;
 
-            fCopyrightLabel.Text = String.Format("© Copyright 2021 Lorsaren Acoustics");
+            fCopyrightLabel.Text = "© Copyright 2021 Lorsaren Acoustics";
 
             if (DesignMode == false)
             {

@@ -112,11 +112,11 @@ namespace DPSApp2
                     break;
             }
             // Content type
-            Properties.Settings.ContentTypes _contentType =
+            Properties.Settings.ContentTypes contentType =
                 (Properties.Settings.ContentTypes)Properties.Settings.Default.ContentType;
             // Any stored value other than Music selects Movies. Only fMusicRadio is wired to
             // OnContentSwitched, and it fires on both check and uncheck.
-            if (_contentType == Properties.Settings.ContentTypes.Music)
+            if (contentType == Properties.Settings.ContentTypes.Music)
                 this.fMusicRadio.Checked = true;
             else
                 this.fMoviesRadio.Checked = true;

@@ -117,7 +117,7 @@ namespace DPSApp2
                 // Text is centred manually from the measured size rather than through the
                 // StringFormat passed to MeasureString.
                 e.Graphics.DrawString(Text, this.Font,
-                    textBrush, ((float)ClientSize.Width - size.Width) / 2, ((float)ClientSize.Height - size.Height) / 2);
+                    textBrush, (ClientSize.Width - size.Width) / 2, (ClientSize.Height - size.Height) / 2);
                 textBrush.Dispose();
                 sf.Dispose();
             }

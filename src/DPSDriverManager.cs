@@ -196,11 +196,11 @@ namespace DPSApp2
             bool result = false;
             if (DPSApp2.Properties.Settings.Default.OutputType == (int)DPSApp2.Properties.Settings.OutputTypes.Headphones)
             {
-                result = (1 == DPSGetHeadphonesEnabled()) ? true : false;
+                result = 1 == DPSGetHeadphonesEnabled();
             }
             else
             {
-                result = (1 == DPSDriverLib_DPSGetStereoWidenEnabled()) ? true : false;
+                result = 1 == DPSDriverLib_DPSGetStereoWidenEnabled();
             }
             return result;
         }

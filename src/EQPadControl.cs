@@ -91,23 +91,23 @@ namespace DPSApp2
     public void InitValuePositions()
     {
       int gIdx = Properties.Settings.Default.GetCurrentGainIdx(HiBand ? 1 : 0);
-      float fGainPosY = PositionForGainIdx(gIdx);
+      float gainPosY = PositionForGainIdx(gIdx);
 
       int fIdx = Properties.Settings.Default.GetCurrentFcIdx(HiBand ? 1 : 0);
-      float fFcPosX = PositionForFcIdx(fIdx);
+      float fcPosX = PositionForFcIdx(fIdx);
 
-      fBulletCurPos = new PointF(fFcPosX, fGainPosY);
+      fBulletCurPos = new PointF(fcPosX, gainPosY);
       Refresh();
       UpdateDpsEqSettings();
     }
 
     public void Reset()
     {
-      float fGainPosY = PositionForGainIdx(fGainDefault);
+      float gainPosY = PositionForGainIdx(fGainDefault);
 
-      float fFcPosX = PositionForFcIdx(HiBand ? fFcHiDefault : fFcLoDefault);
+      float fcPosX = PositionForFcIdx(HiBand ? fFcHiDefault : fFcLoDefault);
 
-      fBulletCurPos = new PointF(fFcPosX, fGainPosY);
+      fBulletCurPos = new PointF(fcPosX, gainPosY);
       Refresh();
       UpdateDpsEqSettings();
       SaveSettings();
@@ -136,7 +136,7 @@ namespace DPSApp2
 
     private Int32 GetCurrentGainIndex()
     {
-      float totalSteps = (float)(fGainMax - fGainMin);
+      float totalSteps = fGainMax - fGainMin;
 
       // Inverse of PositionForGainIdx, truncated toward zero; Y is clamped to 0..Height-1, so
       // results stay within 4..44.

@@ -31,7 +31,7 @@ namespace DPSApp2
         {
             e.Cancel = true;
             Uri link;
-            if (Uri.TryCreate(fHelpBrowser.StatusText.ToString(), UriKind.Absolute, out link)
+            if (Uri.TryCreate(fHelpBrowser.StatusText, UriKind.Absolute, out link)
                 && (link.Scheme == Uri.UriSchemeHttp || link.Scheme == Uri.UriSchemeHttps || link.Scheme == Uri.UriSchemeMailto))
                 DesignUtils.OpenUrl(link.AbsoluteUri);
         }

@@ -38,7 +38,7 @@ namespace DPSApp2
         /// </summary>
         protected override void OnPaint(PaintEventArgs e)
         {
-            CheckBoxRenderer.DrawParentBackground(e.Graphics,this.DisplayRectangle,(Control)this);
+            CheckBoxRenderer.DrawParentBackground(e.Graphics,this.DisplayRectangle,this);
             if (this.Checked)
             {
                 if (fCheckedImage != null)

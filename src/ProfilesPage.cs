@@ -168,7 +168,7 @@ namespace DPSApp2
             ProfileInfo pi = SettingsPage.CurrentProfile;
             if (pi != null)
             {
-                int contentTypeId = (Settings.Default.ContentType == 0) ? pi.ContentType1Id : pi.ContentType2Id;
+                int contentTypeId = (Settings.Default.ContentType == (int)Settings.ContentTypes.Music) ? pi.ContentType1Id : pi.ContentType2Id;
                 DPSDriverManager.Instance.DPSLoadPresetBuffer(
                     ProfileDb2Manager.Instance.ProfileDataForIdContentType(pi.ProfileId, contentTypeId));
             }

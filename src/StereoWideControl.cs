@@ -58,7 +58,7 @@ namespace DPSApp2
 		/// Both corner offsets use half the image width, so the bullet is centred on pos only when
 		/// its image is square.
 		/// </summary>
-		new RectangleF GetCurrentBulletRect(PointF pos)
+		RectangleF GetCurrentBulletRect(PointF pos)
 		{
 			return new RectangleF(pos.X - fBulletHalfSize, pos.Y - fBulletHalfSize,
 			                      fBulletImg.Width, fBulletImg.Height);
@@ -97,7 +97,7 @@ namespace DPSApp2
 		
 		/// <summary>
 		/// leftOffset is how far each bullet moves outward from its innermost place. With
-		/// OutputType 0 the gain is a headphone mode value truncated to int, and an unknown value
+		/// headphone output the gain is a headphone mode value truncated to int, and an unknown value
 		/// lands on the outermost step. Otherwise the gain maps linearly: at Width 333 and half
 		/// size 10, gain 1 gives offset 0 and gain 3.981072 gives 166.5 - 20 = 146.
 		/// </summary>
@@ -107,7 +107,7 @@ namespace DPSApp2
 			// Width / 2 is integer division here, so 333 / 2 = 166 and the step is (166 - 15) / 4
 			// = 37.75.
 			float deltaLeftOffset = (Width / 2 - 1.5f * fBulletHalfSize) / 4;
-			if (Properties.Settings.Default.OutputType == 0)
+			if (Properties.Settings.Default.OutputType == (int)Properties.Settings.OutputTypes.Headphones)
             {
 				switch ((int)gain)
 				{
@@ -233,7 +233,7 @@ namespace DPSApp2
 		       	// distance since the previous event.
 		       	float newGain = (float)(kStereoGainMax - ((fLeftBulletCurPos.X - fBulletHalfSize) * (kStereoGainMax - kStereoGainMin) / (Width / 2.0 - 2 * fBulletHalfSize)));
 				
-				if (Properties.Settings.Default.OutputType == 0)
+				if (Properties.Settings.Default.OutputType == (int)Properties.Settings.OutputTypes.Headphones)
                 {
 					// Headphone output snaps the gain to a mode value. For example, 2.5 exceeds
 					// 2.192 but not 2.789, so it becomes kHeadphone2 (1), and the driver and

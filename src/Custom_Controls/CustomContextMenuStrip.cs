@@ -143,7 +143,7 @@ namespace DPSApp2.Custom_Controls
                 // below, and any other value selects ContentType2Id.
                 ProfileInfo profileInfo = (ProfileInfo)item.Tag;
                 // get model id according to settings
-                int ID = (Properties.Settings.Default.ContentType == 0 ? profileInfo.ContentType1Id : profileInfo.ContentType2Id);
+                int ID = (Properties.Settings.Default.ContentType == (int)Properties.Settings.ContentTypes.Music ? profileInfo.ContentType1Id : profileInfo.ContentType2Id);
                 // pass selected profile info to dps driver
                 string data = ProfileDb2Manager.Instance.ProfileDataForIdContentType(profileInfo.ProfileId, ID);
                 DPSDriverManager.Instance.DPSLoadPresetBuffer(data);
@@ -288,7 +288,7 @@ namespace DPSApp2.Custom_Controls
                 ToolStripMenuItem item = fMenu.Items[itemIndex] as ToolStripMenuItem;
                 ProfileInfo profileInfo = (ProfileInfo)item.Tag;
                 // get model id according to settings
-                int ID = (Properties.Settings.Default.ContentType == 0 ? profileInfo.ContentType1Id : profileInfo.ContentType2Id);
+                int ID = (Properties.Settings.Default.ContentType == (int)Properties.Settings.ContentTypes.Music ? profileInfo.ContentType1Id : profileInfo.ContentType2Id);
                 // pass selected profile info to dps driver
                 string data = ProfileDb2Manager.Instance.ProfileDataForIdContentType(profileInfo.ProfileId, ID);
                 DPSDriverManager.Instance.DPSLoadPresetBuffer(data);
@@ -422,7 +422,7 @@ namespace DPSApp2.Custom_Controls
                 {
                     ProfileInfo profileInfo = (ProfileInfo)item.Tag;
                     // get model id according to settings
-                    int ID = (Properties.Settings.Default.ContentType == 0 ? profileInfo.ContentType1Id : profileInfo.ContentType2Id);
+                    int ID = (Properties.Settings.Default.ContentType == (int)Properties.Settings.ContentTypes.Music ? profileInfo.ContentType1Id : profileInfo.ContentType2Id);
                     // pass selected profile info to dps driver
                     string data = ProfileDb2Manager.Instance.ProfileDataForIdContentType(profileInfo.ProfileId, ID);
                     DPSDriverManager.Instance.DPSLoadPresetBuffer(data);

@@ -77,12 +77,11 @@ namespace DPSApp2.Custom_Controls
             {
                 // Converts a level to decibels and maps fDbsMin..fDbsMax onto the control height;
                 // with -100 and 0, a level of 1e-5 (-50 dB) fills half the height.
-                float x = ((10f * (float)Math.Log10(rtaVals[i])) - fDbsMin) / (fDbsMax - fDbsMin) * Height;
-                // Here y is the bar's left edge: two gaps from the left, then one gap between
-                // bars.
-                float y = (fBarWidth + fBarSpace) * i + fBarSpace * 2;
-                // Bars grow upward from the bottom edge, so the top sits at Height - x.
-                e.Graphics.FillRectangle(fFillBrush, y, Height - x, fBarWidth, x);
+                float barHeight = ((10f * (float)Math.Log10(rtaVals[i])) - fDbsMin) / (fDbsMax - fDbsMin) * Height;
+                // The bar's left edge: two gaps from the left, then one gap between bars.
+                float barLeft = (fBarWidth + fBarSpace) * i + fBarSpace * 2;
+                // Bars grow upward from the bottom edge, so the top sits at Height - barHeight.
+                e.Graphics.FillRectangle(fFillBrush, barLeft, Height - barHeight, fBarWidth, barHeight);
             }
         }
 
