@@ -596,7 +596,7 @@ namespace DPSApp2
             }
             else
             {
-                // Any value that is no TabTags value clicks no radio, so the designer
+                // A value that matches no TabTags value clicks no radio, so the designer
                 // default, Home checked, stays in effect.
                 switch (Settings.Default.SavedSelectedTab)
                 {

@@ -96,9 +96,9 @@ namespace DPSApp2
 		}
 		
 		/// <summary>
-		/// leftOffset is how far each bullet moves outward from its innermost place. With
-		/// headphone output the gain is a headphone mode value truncated to int, and an unknown value
-		/// lands on the outermost step. Otherwise the gain maps linearly: at Width 333 and half
+		/// leftOffset is how far each bullet moves outward from its innermost place. With headphone
+		/// output the gain is a headphone mode value truncated to int, and an unknown value lands on
+		/// the outermost step. Otherwise the gain maps linearly: at Width 333 and half
 		/// size 10, gain 1 gives offset 0 and gain 3.981072 gives 166.5 - 20 = 146.
 		/// </summary>
 		protected void SetBulletPositions(float gain)
